@@ -39,7 +39,13 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1;
+		float volumeValue = 1;
+
+		public float volume
+		{
+			get { return volumeValue; }
+			set { volumeValue = Mathf.Clamp(value, 0, 1); }
+		}
 
 		public bool isPlaying { get; private set; }
 

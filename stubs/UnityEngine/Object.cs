@@ -279,7 +279,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component
+	public class Transform : Component, IEnumerable
 	{
 		Transform parentValue;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -333,6 +333,12 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			return children[index];
+		}
+
+		/// <summary>The children, in order.</summary>
+		public IEnumerator GetEnumerator()
+		{
+			return children.ToList().GetEnumerator();
 		}
 
 		public int GetSiblingIndex()
