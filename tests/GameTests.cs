@@ -207,6 +207,7 @@ public class GameTests
 			Assert.Equal(level, Global.Gamer2.ModeIntellectual);
 			Assert.Contains(Play.Shown("TalkUser"), new[] { "Кручу барабан!", "Назову слово!" });
 			Assert.Same(control.GamePos2.GetChild(0), control.TalkUser.GetComponent<BallonTipScript>().target);
+			Assert.Equal(Camera.main.WorldToScreenPoint(control.GamePos2.position).x, control.TalkUser.localPosition.x, 2);
 			Play.Do("wait 20");
 			Assert.True(Global.ModeGameActive == 9 || Global.Gamer2.balance > 0 || Global.UserHod != 2);
 		}
@@ -222,9 +223,14 @@ public class GameTests
 		Assert.Equal(3, Global.UserHod);
 		MouseOrbit22 orbit = Camera.main.GetComponent<MouseOrbit22>();
 		Assert.Same(control.UserAvatar[3].GetComponent<PointRotatoinCamera>().PointRotation, orbit.target);
+		Assert.True(orbit.target.IsChildOf(control.UserAvatar[3]));
 		Vector3 camera = Camera.main.transform.position;
 		Play.Do("drag 100 0");
 		Assert.NotEqual(camera, Camera.main.transform.position);
+		Vector3 wall = (orbit.target.position + Camera.main.transform.position) / 2;
+		new GameObject("wall", typeof(BoxCollider)).transform.position = wall;
+		Play.Do("wait 0.1");
+		Assert.True(Vector3.Distance(orbit.target.position, Camera.main.transform.position) < Vector3.Distance(orbit.target.position, wall));
 		Play.Do("wait 3");
 		control.UserAvatar[1].position = new Vector3(5, 5, 5);
 		Play.Do("wait 0.1");
