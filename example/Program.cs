@@ -178,6 +178,8 @@ public static class Host
 		if (GameObject.Find("SelectionPrizePanel"))
 		{
 			Control1 control = UnityEngine.Object.FindObjectOfType<Control1>();
+			int[] rows = Enumerable.Range(1, 27).Where(i => control.PrizeCheck[i].gameObject.activeSelf).ToArray();
+			screen["toggles"] = rows.Length == 0 ? "" : rows.First() + "-" + rows.Last();
 			screen["ticked"] = string.Join(" ", Enumerable.Range(1, 27).Where(i => control.PrizeCheck[i].GetComponent<Toggle>().isOn));
 		}
 		foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(source => source.isPlaying))
