@@ -44,7 +44,7 @@ public class GameTests
 			Assert.True(Global.RotateBarabanTrue);
 			Play.Do("wait 9");
 			Assert.False(Global.RotateBarabanTrue);
-			angles[run] = control.baraban.eulerAngles.y;
+			angles[run] = control.baraban.rotation.eulerAngles.y;
 		}
 		Assert.Equal(angles[0], angles[1]);
 		Assert.InRange(angles[0], 150, 160);

@@ -88,7 +88,7 @@ namespace UnityEngine
 		internal bool prefab;
 		bool activeValue = true;
 
-		public Transform transform { get; private set; }
+		public Transform transform { get; }
 
 		public GameObject(string name, params Type[] types)
 		{
@@ -170,13 +170,6 @@ namespace UnityEngine
 		internal GameObject CopyTree(Dictionary<Object, Object> map)
 		{
 			GameObject copy = new GameObject(name);
-			if (transform is RectTransform)
-			{
-				copy.components.Remove(copy.transform);
-				copy.transform = new RectTransform();
-				copy.Attach(copy.transform);
-				((RectTransform)copy.transform).sizeDelta = ((RectTransform)transform).sizeDelta;
-			}
 			copy.activeValue = activeValue;
 			map[this] = copy;
 			map[transform] = copy.transform;
@@ -298,8 +291,6 @@ namespace UnityEngine
 			get { return parentValue == null ? localRotation : parentValue.rotation * localRotation; }
 			set { localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
 		}
-
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
 		/// <summary>Setting it keeps the world pose.</summary>
 		public Transform parent
