@@ -64,6 +64,10 @@ public class Control1 : MonoBehaviour {
 	/// Letter a bot chose before spinning; empty means one is picked at random later.
 	/// </summary>
 	string bukvtBOT=string.Empty;
+	/// <summary>
+	/// Set while SetStateModeGameBot waits to advance a bot's turn.
+	/// </summary>
+	bool BotHodWait=false;
 	
 	public AudioSource AudioSource1;
 	public AudioClip WaveStart;
@@ -1757,14 +1761,18 @@ public class Control1 : MonoBehaviour {
 		if(tecgamer.ID==0)
 		{
 			// Bots press no buttons: in modes 60 and 61 SetStateModeGameBot advances the turn
-			// after 3 seconds.
-			if(Global.ModeGameActive==61 || Global.ModeGameActive==60)
+			// after 3 seconds, started once until it does.
+			if((Global.ModeGameActive==61 || Global.ModeGameActive==60) && !BotHodWait)
+			{
+			BotHodWait=true;
 			StartCoroutine (SetStateModeGameBot());
+			}
 		}
 	}
 	IEnumerator SetStateModeGameBot()
 	{
 	yield return new WaitForSeconds(3);
+	BotHodWait=false;
 	SetStateModeGame(false);
 	}
 	

@@ -235,6 +235,11 @@ public class GameTests
 		control.UserAvatar[1].position = new Vector3(5, 5, 5);
 		Play.Do("wait 0.1");
 		Assert.Equal(control.GamePos1.position, control.UserAvatar[1].position);
+		Play.NewGame();
+		Global.UserHod = 3;
+		Play.Stop(35);
+		Play.Do("wait 3.1", "word", "type кукушкин", "send", "wait 1");
+		Assert.Equal((60, true), (Global.ModeGameActive, Global.User1Active));
 	}
 
 	[Fact]
