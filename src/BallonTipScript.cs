@@ -50,9 +50,9 @@ public class BallonTipScript : MonoBehaviour {
 						screenPositionObject.x = 0;
 					}
 					
-					if(screenPositionObject.x>Screen.width)
+					if(screenPositionObject.x>Screen.width*width)
 					{
-						screenPositionObject.x = Screen.width;
+						screenPositionObject.x = Screen.width*width;
 					}
 					
 					if(screenPositionObject.y<0)
@@ -60,9 +60,9 @@ public class BallonTipScript : MonoBehaviour {
 						screenPositionObject.y = RectTransformObject.sizeDelta.y/2;
 					}
 					
-					if(screenPositionObject.y>Screen.height)
+					if(screenPositionObject.y>Screen.height*width)
 					{
-						screenPositionObject.y = Screen.height - RectTransformObject.sizeDelta.y/2;
+						screenPositionObject.y = Screen.height*width - RectTransformObject.sizeDelta.y/2;
 					}
 				}
 				else
@@ -72,9 +72,9 @@ public class BallonTipScript : MonoBehaviour {
 						screenPositionObject.x = RectTransformObject.sizeDelta.x/2;
 					}
 					
-					if(screenPositionObject.x>Screen.width)
+					if(screenPositionObject.x>Screen.width*width)
 					{
-						screenPositionObject.x = Screen.width - RectTransformObject.sizeDelta.x/2;
+						screenPositionObject.x = Screen.width*width - RectTransformObject.sizeDelta.x/2;
 					}
 					
 					if(screenPositionObject.y<0)
@@ -82,9 +82,9 @@ public class BallonTipScript : MonoBehaviour {
 						screenPositionObject.y = 0;
 					}
 					
-					if(screenPositionObject.y>Screen.height)
+					if(screenPositionObject.y>Screen.height*width)
 					{
-						screenPositionObject.y = Screen.height - RectTransformObject.sizeDelta.y;
+						screenPositionObject.y = Screen.height*width - RectTransformObject.sizeDelta.y;
 					}
 					
 				}

@@ -211,6 +211,25 @@ public class GameTests
 			Play.Do("wait 20");
 			Assert.True(Global.ModeGameActive == 9 || Global.Gamer2.balance > 0 || Global.UserHod != 2);
 		}
+		Play.NewGame();
+		Play.Stop(35);
+		Play.Do("ok", "wait 2.1");
+		Transform aside = new GameObject("aside").transform;
+		aside.position = Camera.main.transform.position + Camera.main.transform.rotation * new Vector3(20, 20, 5);
+		Play.Control.TalkUser.GetComponent<BallonTipScript>().target = aside;
+		try
+		{
+			Screen.width = 1600;
+			Screen.height = 1200;
+			Play.Do("wait 0.1");
+			Assert.Equal(800, Play.Control.TalkUser.localPosition.x);
+			Assert.InRange(Play.Control.TalkUser.localPosition.y, 0, 600);
+		}
+		finally
+		{
+			Screen.width = 800;
+			Screen.height = 600;
+		}
 	}
 
 	[Fact]
