@@ -51,7 +51,7 @@ public class FollowPointsLookAt : MonoBehaviour {
 		// Faces the target rather than the waypoint, so the view direction is independent of the
 		// path.
 		Vector3 relativePos = target.position - transform.position;
-		Quaternion rotation = Quaternion.FromToRotation(Vector3.forward, relativePos);
+		Quaternion rotation = Quaternion.LookRotation(relativePos);
 		transform.rotation = Quaternion.Slerp(transform.rotation,rotation,Time.deltaTime* speedRotation);
 	}
 	

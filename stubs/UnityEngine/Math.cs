@@ -148,6 +148,13 @@ namespace UnityEngine
 			return angle == 0 ? to : Slerp(from, to, maxDegreesDelta / angle);
 		}
 
+		/// <summary>Faces the direction with the world's up kept up, so it adds no roll.</summary>
+		public static Quaternion LookRotation(Vector3 forward)
+		{
+			Vector3 d = forward.normalized;
+			return Euler(-MathF.Asin(d.y) * 180f / MathF.PI, MathF.Atan2(d.x, d.z) * 180f / MathF.PI, 0);
+		}
+
 		public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
 		{
 			Vector3 a = fromDirection.normalized;
