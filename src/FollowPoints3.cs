@@ -23,8 +23,7 @@ public class FollowPoints3 : MonoBehaviour {
 	private Vector3 velocity = Vector3.zero;
 	void Update()
 	{
-		// F3 permanently overwrites the current waypoint slot with pointEnd, starting from the
-		// next frame.
+		// F3 overwrites the current waypoint slot with pointEnd, and the camera holds there.
 		if(Input.GetKeyDown(KeyCode.F3))
 		{
 			pointEndStart = true;
@@ -34,8 +33,9 @@ public class FollowPoints3 : MonoBehaviour {
 		{
 			point[CurrentPoint] = pointEnd;
 		}
-		// Advances once within 0.05 of the waypoint and stays on the last one after reaching it.
-		if(Dist<=0.05f)
+		// Advances once within 0.05 of the waypoint, unless F3 was pressed, and stays on the last
+		// one after reaching it.
+		if(Dist<=0.05f && !pointEndStart)
 		{
 		 CurrentPoint ++;
 		if(CurrentPoint>point.Length-1)
