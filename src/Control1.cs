@@ -389,8 +389,7 @@ public class Control1 : MonoBehaviour {
 		int[] massINTPrize=new int[stroka.Length];
 		for(int i=0;i<stroka.Length;i++)
 		{
-			string str1=stroka.Substring(i, 1);
-			massINTPrize[i]=System.Convert.ToInt16(str1);
+			massINTPrize[i]=System.Convert.ToInt16(stroka.Substring(i, 1));
 		}
 		return massINTPrize;
 	}
@@ -416,7 +415,6 @@ public class Control1 : MonoBehaviour {
 	/// </summary>
 	string GetBukvTable()
 	{
-		string bukvtbot=string.Empty;
 		Transform bukvpanel=null;
 		AlfavitPanel.gameObject.SetActive(true);
 		for(int i=0;i<32;i++)
@@ -425,13 +423,12 @@ public class Control1 : MonoBehaviour {
 			bukvpanel=GetBukPanel(tb);
 			if(bukvpanel.gameObject.active)
 			{
-				bukvtbot=tb;
 				AlfavitPanel.gameObject.SetActive(false);
-				return bukvtbot;
+				return tb;
 			}
 		}
 		
-		return bukvtbot;
+		return string.Empty;
 	}
 	
 	/// <summary>
@@ -440,20 +437,18 @@ public class Control1 : MonoBehaviour {
 	/// </summary>
 	string GetNextBukvON(out int iID)
 	{
-		string bukvon=string.Empty;
 		int i=0;
 		for(i=0;i<Answer.Length;i++)
 		{
 			if(!Global.UGOtkrBukv[i])
 			{
-				bukvon=Answer.Substring(i, 1);
 				iID=i;
-				return bukvon;
+				return Answer.Substring(i, 1);
 			}
 		}
 		
 		iID=i;
-		return bukvon;
+		return string.Empty;
 	}
 	
 	/// <summary>
@@ -1275,11 +1270,7 @@ public class Control1 : MonoBehaviour {
 		
 		// Only the first character of Bukv is searched for, while the count below compares whole
 		// one-character strings, so Bukv must be a single letter.
-		int c=Bukv[0];
-		char b='c';
-		b=(char)c;
-	
-		int res=Answer.IndexOf(b);
+		int res=Answer.IndexOf(Bukv[0]);
 	
 		if(res==-1)
 		{
@@ -1848,7 +1839,6 @@ public class Control1 : MonoBehaviour {
 		
 		if(SelectionPrizePanel.gameObject.activeSelf)
 		{
-		float mod1=1;
 		if (Input.touchCount > 0)
 			{
 			if (Input.GetTouch(0).phase == TouchPhase.Moved)
@@ -2388,7 +2378,7 @@ public class Control1 : MonoBehaviour {
 	/// </summary>
 	public void SetStateModePriz8()
 	{
-		Yashik.transform.position=new Vector3(46.03f, 6.86f, -34.64f);
+		Yashik.position=new Vector3(46.03f, 6.86f, -34.64f);
 		ImagePriz.gameObject.SetActive(false);
 		if(!PrizDengi)
 		{
