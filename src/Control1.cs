@@ -23,7 +23,7 @@ public class Control1 : MonoBehaviour {
 	public Transform[] UserAvatar=new Transform[4];
 	private Animator[] UserAnimator=new Animator[4];
 	private AnimatorStateInfo[] stateInfo = new AnimatorStateInfo[4];
-	private int id0 = Animator.StringToHash("Base Layer.barab");
+	private int idBarab = Animator.StringToHash("Base Layer.barab");
 	public Transform GamePos1;
 	public Transform GamePos2;
 	public Transform GamePos3;
@@ -1310,22 +1310,22 @@ public class Control1 : MonoBehaviour {
 		
 		LetterFlag1=new Transform[Global.ColUgBukvCurrent];
 		
-		int txet=0;
+		int iOtkrBukv=0;
 		for(int i=0;i<Answer.Length;i++)
 		{
 			bukvcur=Answer.Substring(i, 1);
 			if(Bukv==bukvcur)
 			{
 			PozSpecBukv=letters.GetChild(iBukvStart+i).position.z+0.44f;
-			LetterFlag1[txet]= Instantiate(LetterFlag1Pref, new Vector3(-41.8f, 2.22f, PozSpecBukv) , Quaternion.identity) as Transform;
+			LetterFlag1[iOtkrBukv]= Instantiate(LetterFlag1Pref, new Vector3(-41.8f, 2.22f, PozSpecBukv) , Quaternion.identity) as Transform;
 			
-			Global.IDMassOtkrBukv[txet]=i;
-			Global.OtkrBukv[txet]=Bukv;
+			Global.IDMassOtkrBukv[iOtkrBukv]=i;
+			Global.OtkrBukv[iOtkrBukv]=Bukv;
 			
 			// ColUgBukvSumma accumulates across calls and is cleared at round ends. The word
 			// counts as solved once it reaches Answer.Length.
 			Global.ColUgBukvSumma++;
-			txet++;
+			iOtkrBukv++;
 			Global.UGOtkrBukv[i]=true;
 			}
 		
@@ -1566,19 +1566,19 @@ public class Control1 : MonoBehaviour {
 		
 		LetterFlag1=new Transform[Global.ColUgBukvCurrent];
 		
-		int txet=0;
+		int iOtkrBukv=0;
 		for(int i=0;i<Answer.Length;i++)
 		{
 			if(!Global.UGOtkrBukv[i])
 			{
 			PozSpecBukv=letters.GetChild(iBukvStart+i).position.z+0.44f;
-			LetterFlag1[txet]= Instantiate(LetterFlag1Pref, new Vector3(-41.8f, 2.22f, PozSpecBukv) , Quaternion.identity) as Transform;
+			LetterFlag1[iOtkrBukv]= Instantiate(LetterFlag1Pref, new Vector3(-41.8f, 2.22f, PozSpecBukv) , Quaternion.identity) as Transform;
 			
-			Global.IDMassOtkrBukv[txet]=i;
-			Global.OtkrBukv[txet]=Answer.Substring(i, 1);
+			Global.IDMassOtkrBukv[iOtkrBukv]=i;
+			Global.OtkrBukv[iOtkrBukv]=Answer.Substring(i, 1);
 			
 			Global.ColUgBukvSumma++;
-			txet++;
+			iOtkrBukv++;
 			Global.UGOtkrBukv[i]=true;
 			}
 		
@@ -1738,7 +1738,7 @@ public class Control1 : MonoBehaviour {
         
         // Once the spin state is reached, Barab is cleared so the spin animation does not start
         // again.
-        if(stateInfo[Global.UserHod].nameHash==id0)
+        if(stateInfo[Global.UserHod].nameHash==idBarab)
         {
         UserAvatar[Global.UserHod].GetComponent<Animator>().SetBool("Barab", false);
         }
@@ -1772,12 +1772,12 @@ public class Control1 : MonoBehaviour {
 	
 		if(Global.ModeGameActive==5)
 		{
-		bool collider1=false;
-		Vector2 pos1=Vector2.zero;
+		bool click=false;
+		Vector2 posClick=Vector2.zero;
 		if(Input.GetMouseButtonDown(0))
 		{
-		collider1=true;
-		pos1=Input.mousePosition;
+		click=true;
+		posClick=Input.mousePosition;
 		}
 		
 		// A touch counts only while it is stationary.
@@ -1785,14 +1785,14 @@ public class Control1 : MonoBehaviour {
 		{
 			if (Input.GetTouch(0).phase == TouchPhase.Stationary)
 			{
-			collider1=true;
-			pos1=Input.GetTouch(0).position;
+			click=true;
+			posClick=Input.GetTouch(0).position;
 			}
 		}
 		
-		if(collider1)
+		if(click)
 		{
-			Ray ray1 = Camera.main.ScreenPointToRay(pos1);
+			Ray ray1 = Camera.main.ScreenPointToRay(posClick);
 			RaycastHit hit;
         	if (Physics.Raycast(ray1, out hit, 100))
         	{
@@ -2515,10 +2515,10 @@ public class Control1 : MonoBehaviour {
 		else
 		TalkUser.GetChild(0).GetComponent<Text>().text="Деньги!";
 		
-	StartCoroutine (SeUsetOtvetPrizBot(randprizvbot));
+	StartCoroutine (SetOtvetPrizBotEnd(randprizvbot));
 	}
 	
-	IEnumerator SeUsetOtvetPrizBot(int otv)
+	IEnumerator SetOtvetPrizBotEnd(int otv)
 	{
 	yield return new WaitForSeconds(3);
 	TalkUser.gameObject.SetActive(false);
