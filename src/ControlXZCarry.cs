@@ -22,16 +22,16 @@ public class ControlXZCarry : MonoBehaviour {
 	public float speed=5f;
 	public float speedRotation=1f;
 	
-	int id0= Animator.StringToHash("Base Layer.idle");
-	int id1= Animator.StringToHash("Base Layer.walkcarry2");
-	int id2= Animator.StringToHash("Base Layer.stage_down");
-	int id3= Animator.StringToHash("Base Layer.walkcarry2_f");
-	int id4= Animator.StringToHash("Base Layer.carry_down");
-	int id5= Animator.StringToHash("Base Layer.left_turn180");
-	int id6= Animator.StringToHash("Base Layer.walk_f");
-	int id7= Animator.StringToHash("Base Layer.stage");
-	int id8= Animator.StringToHash("Base Layer.walk_f 0");
-	int id9= Animator.StringToHash("Base Layer.left_turn180 0");
+	int idIdle= Animator.StringToHash("Base Layer.idle");
+	int idWalkCarry= Animator.StringToHash("Base Layer.walkcarry2");
+	int idStageDown= Animator.StringToHash("Base Layer.stage_down");
+	int idWalkCarryF= Animator.StringToHash("Base Layer.walkcarry2_f");
+	int idCarryDown= Animator.StringToHash("Base Layer.carry_down");
+	int idLeftTurn= Animator.StringToHash("Base Layer.left_turn180");
+	int idWalk= Animator.StringToHash("Base Layer.walk_f");
+	int idStage= Animator.StringToHash("Base Layer.stage");
+	int idWalk2= Animator.StringToHash("Base Layer.walk_f 0");
+	int idLeftTurn2= Animator.StringToHash("Base Layer.left_turn180 0");
 	
 	int idsw = Animator.StringToHash("Base Layer.start_walk");
 	int idsw0 = Animator.StringToHash("Base Layer.start_walk 0");
@@ -62,7 +62,7 @@ public class ControlXZCarry : MonoBehaviour {
 		{
 			transform.position = new Vector3(transform.position.x,2.82f, transform.position.z);
 		}
-		if(stateInfo.nameHash == id0)
+		if(stateInfo.nameHash == idIdle)
 		{
 			NameLayer ="id0";
 			CurrentId=0;
@@ -70,7 +70,7 @@ public class ControlXZCarry : MonoBehaviour {
 			transform.position = flags[CurrentId].position;
 				transform.rotation = flags[CurrentId].rotation;
 		}
-		if(stateInfo.nameHash == id1)
+		if(stateInfo.nameHash == idWalkCarry)
 		{
 			NameLayer ="id1";
 			CurrentId=1;
@@ -95,13 +95,13 @@ public class ControlXZCarry : MonoBehaviour {
 				transform.rotation = Quaternion.Euler(0f,transform.rotation.eulerAngles.y,0f);
 			}
 		}
-		if(stateInfo.nameHash == id2)
+		if(stateInfo.nameHash == idStageDown)
 		{
 			NameLayer ="id2";
 			CurrentId=2;
 			transform.rotation = flags[CurrentId].rotation;		
 		}
-		if(stateInfo.nameHash == id3)
+		if(stateInfo.nameHash == idWalkCarryF)
 		{
 			NameLayer ="id3";
 			CurrentId=3;
@@ -124,7 +124,7 @@ public class ControlXZCarry : MonoBehaviour {
 		}
 		// When the turn state is reached while carrying, the box is ended and the end trigger is
 		// moved to the character's current pose.
-		if(stateInfo.nameHash == id5)
+		if(stateInfo.nameHash == idLeftTurn)
 		{
 			NameLayer ="id5";
 			if(BoxChild && Global.BoxFlag)
@@ -134,7 +134,7 @@ public class ControlXZCarry : MonoBehaviour {
 					BoxEndTriggerOB.rotation = transform.rotation;
 			}
 		}
-		if(stateInfo.nameHash == id6)
+		if(stateInfo.nameHash == idWalk)
 		{
 			NameLayer ="id6";
 			CurrentId=4;
@@ -156,7 +156,7 @@ public class ControlXZCarry : MonoBehaviour {
 			}
 		}
 		
-		if(stateInfo.nameHash == id7)
+		if(stateInfo.nameHash == idStage)
 		{
 			NameLayer ="id7";
 			CurrentId=5;
@@ -165,7 +165,7 @@ public class ControlXZCarry : MonoBehaviour {
 		
 		// Unlike the other walks, this one always steers toward flag 6 and has no near-flag
 		// alignment step.
-		if(stateInfo.nameHash == id8)
+		if(stateInfo.nameHash == idWalk2)
 		{
 			NameLayer ="id8";
 			CurrentId=6;
