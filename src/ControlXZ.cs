@@ -123,10 +123,9 @@ public class ControlXZ : MonoBehaviour {
 					// The index is passed before the increment below, so the coroutine reveals
 					// this letter and not the next one.
 					StartCoroutine(InitAnim1(1f, Global.ColUgBukvCurrentEnabled));
-					Transform[] flags =admin.GetComponent<Control1>().LetterFlag1;
 				    // Requires ColUgBukvCurrentEnabled to be within the bounds of
 				    // Control1.LetterFlag1.
-				    Destroy(flags[Global.ColUgBukvCurrentEnabled].gameObject);
+				    Destroy(admin.GetComponent<Control1>().LetterFlag1[Global.ColUgBukvCurrentEnabled].gameObject);
 					
 					Global.ColUgBukvCurrentEnabled++;
 					// After the last letter of this guess, the camera heads to point 2. The mode
@@ -188,15 +187,15 @@ public class ControlXZ : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(TimeWait);
 		// Offsets the board slot by half the answer length. For example, a 7-letter answer gives
-		// temp1 = 3 and temp2 = 8, so letter position p uses child 8 + p.
-		int temp1 = Global.Answer.Length / 2;
-	    int temp2 = 11 - temp1;
+		// BukvSeredina = 3 and iBukvStart = 8, so letter position p uses child 8 + p.
+		int BukvSeredina = Global.Answer.Length / 2;
+	    int iBukvStart = 11 - BukvSeredina;
 		// Replaces the slot's first child with the open-letter prefab, which is placed at the slot
 		// origin.
-		Destroy (letters.GetChild(temp2 + Global.IDMassOtkrBukv[ColUgBukvCurrentEnabled]).GetChild(0).gameObject);
+		Destroy (letters.GetChild(iBukvStart + Global.IDMassOtkrBukv[ColUgBukvCurrentEnabled]).GetChild(0).gameObject);
 		Transform BukPref = GetBukOpen(Global.OtkrBukv[ColUgBukvCurrentEnabled]);
 		Transform BukInst = Instantiate(BukPref, Vector3.zero, Quaternion.Euler(0, 90, 0)) as Transform;
-		BukInst.parent= letters.GetChild(temp2 + Global.IDMassOtkrBukv[ColUgBukvCurrentEnabled]);
+		BukInst.parent= letters.GetChild(iBukvStart + Global.IDMassOtkrBukv[ColUgBukvCurrentEnabled]);
 		BukInst.localPosition = Vector3.zero;
 	}
 
